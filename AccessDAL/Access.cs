@@ -54,7 +54,6 @@ namespace AccessDAL
         /// <returns> DataSet</returns>
         public DataSet SelectRadiusConfig(string profile)
         {
-            sqlstr = "";
             sqlstr = "select * from RadiusConfig where ProfileName=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@ProfileName", profile) });
             return ds;
@@ -70,7 +69,6 @@ namespace AccessDAL
         /// <returns> DataSet</returns>
 		public DataSet SelectAdmintypeflag(string account)
 		{
-            sqlstr = "";
             sqlstr = "select Type,ActiveFlag from cardreader_admin where Account=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
             return ds;
@@ -80,7 +78,6 @@ namespace AccessDAL
         /// </summary>
         public void UpdateAdminDate(string account)
         {
-            sqlstr = "";
             sqlstr = "update cardreader_admin set LastLoginDate='" + System.DateTime.Now.ToString() + "',FailedLoginCount=0 where Account=?";
             AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
         }
@@ -89,7 +86,6 @@ namespace AccessDAL
         /// </summary>
         public DataSet SelectAdminFlag(string account)
         {
-            sqlstr = "";
             sqlstr = "select FirstFlag,ResetFlag from cardreader_admin where Account=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
             return ds;
@@ -100,7 +96,6 @@ namespace AccessDAL
         /// </summary>
 		public void UpdateAdminFlag(string account)
 		{
-            sqlstr = "";
             sqlstr = "update cardreader_admin set ActiveFlag=0, FailedLoginCount=0 where Account=?";
             AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
 		}
@@ -109,7 +104,6 @@ namespace AccessDAL
         /// </summary>
 		public void UpdateAdminLoginCount(string account)
 		{
-            sqlstr = "";
             sqlstr = "update cardreader_admin set FailedLoginCount=FailedLoginCount+1 where Account=?";
             AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
 		}
@@ -120,7 +114,6 @@ namespace AccessDAL
         /// <returns>DataSet失败登录次数</returns>
         public DataSet SelectAdminLoginCount(string account)
 		{
-            sqlstr = "";
             sqlstr = "select FailedLoginCount from cardreader_admin where Account=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
             return ds;
@@ -131,7 +124,6 @@ namespace AccessDAL
         /// <returns>管理员DataSet</returns>
         public DataSet SelectAdmin(string id)
         {
-            sqlstr = "";
             sqlstr = "SELECT * from cardreader_admin where ID=" + SqlNumber(id) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr);
             return ds;
@@ -148,7 +140,6 @@ namespace AccessDAL
         /// <returns>DataSet</returns>
         public DataSet SelectAllUsergroup(string keyword, string sortExpression)
         {
-            sqlstr = "";
             sqlstr = "SELECT * from usergroup where grouptype <>0 and (groupname like ?) order by " + SqlSort(sortExpression) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@GroupName", Like(keyword)) });
             return ds;
@@ -159,7 +150,6 @@ namespace AccessDAL
         /// <returns>DataSet</returns>
         public DataSet SelectUsergroup()
         {
-            sqlstr = "";
             sqlstr = "SELECT * from usergroup";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr);
             return ds;
@@ -172,7 +162,6 @@ namespace AccessDAL
         /// <returns>DataSet</returns>
         public DataSet SelectGroupUsers(string groupid, string keyword, string sortExpression)
         {
-            sqlstr = "";
             sqlstr = "SELECT a.ID,a.EmployeeID,a.FullName,a.Department,a.CardID,a.LastModifiedDate,b.Groupid,b.GroupName from [CardReader_User] as a,[usergroup] as b where a.[Groupid]=b.[groupid] and a.[groupid]=" + SqlNumber(groupid) + " and (a.FullName like ? or a.CardID like ? or a.EmployeeID like ? or b.GroupName like ? or a.Department like ?) order by " + SqlSort(sortExpression) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@CardID", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@GroupName", Like(keyword)), Param("@Department", Like(keyword)) });
             return ds;
@@ -184,7 +173,6 @@ namespace AccessDAL
         /// <returns>DataSet</returns>
         public DataSet GetGroupUsersCount(string groupid, string keyword)
         {
-            sqlstr = "";
             sqlstr = "select * from [CardReader_User] as a,[usergroup] as b where a.[Groupid]=b.[groupid] and a.[groupid]=" + SqlNumber(groupid) + " and (a.FullName like ? or a.CardID like ? or a.EmployeeID like ? or b.GroupName like ? or a.Department like ?)";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@CardID", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@GroupName", Like(keyword)), Param("@Department", Like(keyword)) });
             return ds;
@@ -196,7 +184,6 @@ namespace AccessDAL
         /// <returns>影响行数</returns>
         public int AddUserGroup(string groupname, string authtag)
         {
-            sqlstr = "";
             //grouptype:0:(lowestuserlevel:(the user with lowest level)) 1:(normaluser:(the user with high level))
             sqlstr = "insert into usergroup(grouptype,groupname,authtag) values(1,?,?)";
 
@@ -210,7 +197,6 @@ namespace AccessDAL
         /// <returns>影响行数</returns>
         public int UpdateUserGroup(string groupid, string authtag, string newgroupname)
         {
-            sqlstr = "";
             sqlstr = "update usergroup set groupname=?,authtag=? where groupid=" + SqlNumber(groupid) + "";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@GroupName", newgroupname), Param("@AuthTag", authtag) });
             return ds;
@@ -222,7 +208,6 @@ namespace AccessDAL
         /// <returns>影响行数</returns>
         public int DeleteGroup(string groupid)
         {
-            sqlstr = "";
             sqlstr = "delete from usergroup where [groupid]=" + SqlNumber(groupid) + "";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr);
             return ds;
@@ -230,28 +215,24 @@ namespace AccessDAL
 
         public int SelectUsergroupName(string groupname)
         {
-            sqlstr = "";
             sqlstr = "SELECT count(*) from usergroup where groupname=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@GroupName", groupname) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
         }
         public int SelectUsergroupauthtag(string authtag)
         {
-            sqlstr = "";
             sqlstr = "SELECT count(*) from usergroup where authtag=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@AuthTag", authtag) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
         }
         public int SelectUsergroupauthtag(string groupid, string authtag)
         {
-            sqlstr = "";
             sqlstr = "SELECT count(*) from usergroup where groupid=" + SqlNumber(groupid) + " and authtag=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@AuthTag", authtag) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
         }
         public DataSet SelectUsergoupID(string groupid)
         {
-            sqlstr = "";
             sqlstr = "SELECT groupname,authtag from usergroup where groupid=" + SqlNumber(groupid) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr);
             return ds;
@@ -266,7 +247,6 @@ namespace AccessDAL
         /// <returns>int</returns>
         public int GetUserGroupCount(string keyword)
         {
-            sqlstr = "";
             sqlstr = "SELECT count(*) from usergroup where grouptype <>0 and (groupname like ?)";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@GroupName", Like(keyword)) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -278,7 +258,6 @@ namespace AccessDAL
         /// <returns>int</returns>
         public int GetUsersCount(string keyword)
         {
-            sqlstr = "";
             sqlstr = "SELECT count(*) from UserCardAuth as a,CardReader_User as b,[usergroup] as c where a.EmployeeID = b.EmployeeID and b.[Groupid]=c.[groupid] and (b.FullName like ? or a.CardID like ? or a.EmployeeID like ? or c.GroupName like ?)";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@CardID", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@GroupName", Like(keyword)) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -290,7 +269,6 @@ namespace AccessDAL
         /// <returns>int</returns>
         public int GetSysLogCount(string keyword)
         {
-            sqlstr = "";
             sqlstr = "SELECT count(*) from cardreader_syslog where Type like ? or Content like ? or AdminAccount like ?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Type", Like(keyword.Trim())), Param("@Content", Like(keyword.Trim())), Param("@AdminAccount", Like(keyword.Trim())) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -302,7 +280,6 @@ namespace AccessDAL
         /// <returns>int</returns>
         public int GetUserLogCount(string keyword)
         {
-            sqlstr = "";
             sqlstr = "select count(*) from (select a.FullName,a.EmployeeID,a.Department,b.CardID,a.IPAddress,a.MACAddress,a.VLANAssignment,b.StatusFlag as AuthFlag,b.LogDate as AuthDate,c.StatusFlag as EntranceFlag,c.LogDate as EnterDate,b.LogDate,b.[Content] from [CardReader_User] as a, [AuthLog] as b,[EnterLog] as c where a.EmployeeID=b.EmployeeID and a.EmployeeID=c.EmployeeID and b.EmployeeID=c.EmployeeID and (FullName like ? or  a.EmployeeID like ? or  b.CardID like ?)) as userlog";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@CardID", Like(keyword)) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -315,7 +292,6 @@ namespace AccessDAL
         /// <returns></returns>
         public int GetEnterLogCount(string keyword)
         {
-            sqlstr = "";
             sqlstr = "select Count(*) from (select a.FullName,a.EmployeeID,b.CardID,b.StatusFlag as EntranceFlag,b.LogDate as EnterDate,b.LogDate,b.[Content] from [CardReader_User] as a, [EnterLog] as b where a.EmployeeID=b.EmployeeID and (FullName like ? or a.EmployeeID like ? or b.CardID like ?))as userlog ";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@CardID", Like(keyword)) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -327,7 +303,6 @@ namespace AccessDAL
         /// <returns>int</returns>
         public int GetAuthLogCount(string keyword)
         {
-            sqlstr = "";
             sqlstr = "select Count(*) from (select a.FullName,a.EmployeeID,a.Department,b.CardID,a.LastModifiedDate,b.StatusFlag as AuthFlag,b.LogDate as AuthDate,b.LogDate,b.[Content] from [CardReader_User] as a, [AuthLog] as b where a.EmployeeID=b.EmployeeID and (FullName like ? or  a.EmployeeID like ? or  b.CardID like ? or a.Department like ? or b.[Content] like ?))as userlog";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@CardID", Like(keyword)), Param("@Department", Like(keyword)), Param("@Content", Like(keyword)) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -340,7 +315,6 @@ namespace AccessDAL
         public int GetAuthenticatedUsersCount(string keyword)
         {
 
-            sqlstr = "";
             sqlstr = "SELECT count(*) from UserCardAuth as a, CardReader_User as b,[usergroup] as c where a.EmployeeID = b.EmployeeID and b.[Groupid]=c.[groupid] and a.AuthFlag = 1 and (b.FullName like ? or a.CardID like ? or a.EmployeeID like ? or c.GroupName like ?) ";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@CardID", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@GroupName", Like(keyword)) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -353,7 +327,6 @@ namespace AccessDAL
         /// <returns>int</returns>
         public int GetAdminCount()
         {
-            sqlstr = "";
             sqlstr = "SELECT count(*) from cardreader_admin where [Type]=1";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr);
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -366,7 +339,6 @@ namespace AccessDAL
         /// </summary>
         public DataSet SelectAdminByAccount(string account)
         {
-            sqlstr = "";
             sqlstr = "SELECT * from cardreader_admin where Account=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
             return ds;
@@ -375,7 +347,6 @@ namespace AccessDAL
         //根据账号和密码修改密码
         public int UpdateAdminPwd(string account, string oldPassword, string newPassword)
         {
-            sqlstr = "";
             sqlstr = "update cardreader_admin set [Password]=?,[FirstFlag] = 0,[ResetFlag] = 0,[LastModifiedDate]='" + System.DateTime.Now.ToString() + "' where [Account]=? and [Password]=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@NewPassword", newPassword), Param("@Account", account), Param("@OldPassword", oldPassword) });
             return ds;
@@ -385,7 +356,6 @@ namespace AccessDAL
         /// </summary>
         public int UpdateAdminPwd(string account, string newpassword)
         {
-            sqlstr = "";
             sqlstr = "update cardreader_admin set [Password]=?,[LastModifiedDate]='" + System.DateTime.Now.ToString() + "',[ResetFlag]=1,[FailedLoginCount]=0,[ActiveFlag]=1 where [Account]=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Password", newpassword), Param("@Account", account) });
             return ds;
@@ -397,7 +367,6 @@ namespace AccessDAL
         //验证账户和密码是否存在
         public int AuthAdmin(string account, string password)
         {
-            sqlstr = "";
             sqlstr = "select * from cardreader_admin where [Account]=? and [Password] =?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account), Param("@Password", password) });
             return ds.Tables[0].Rows.Count; //返回记录数量
@@ -405,7 +374,6 @@ namespace AccessDAL
         //验证账户是否存在
         public int AuthAdmin(string account)
         {
-            sqlstr = "";
             sqlstr = "select * from cardreader_admin where [Account]=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
             return ds.Tables[0].Rows.Count; //返回记录数量
@@ -417,7 +385,6 @@ namespace AccessDAL
 		//验证UserID是否存在
 		public int AuthUser(string userid)
 		{
-            sqlstr = "";
             sqlstr = "select top 1 * from CardReader_User where EmployeeID=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@EmployeeID", userid) });
 			return ds.Tables[0].Rows.Count; //返回记录数量
@@ -427,7 +394,6 @@ namespace AccessDAL
 		//根据账号修改密码
 		public int UpdateUserPwd(string userid,  string newPassword)
 		{
-            sqlstr = "";
             sqlstr = "update CardReader_User set Password=?, LastModifiedDate='" + System.DateTime.Now.ToString() + "' where EmployeeID=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Password", newPassword), Param("@EmployeeID", userid) });
             return ds;
@@ -443,7 +409,6 @@ namespace AccessDAL
         /// <returns></returns>
         public int ActivateAdmin(string accout, Int16 activeFlag)
         {
-            sqlstr = "";
             sqlstr = "update cardreader_admin set [ActiveFlag]='" + activeFlag + "',[FailedLoginCount]=0,[LastModifiedDate]='" + System.DateTime.Now.ToString() + "' where [Account]=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", accout) });
             return ds;
@@ -455,7 +420,6 @@ namespace AccessDAL
         /// <returns>影响行数</returns>
         public int UpdateRadiusConfig(string profile, string portnumber, string nassecurity)
         {
-            sqlstr = "";
             sqlstr = "update RadiusConfig set PortNumber=?,NASSecurity = ? where ProfileName=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@PortNumber", portnumber), Param("@NASSecurity", nassecurity), Param("@ProfileName", profile) });
             return ds;
@@ -469,7 +433,6 @@ namespace AccessDAL
         //验证配置名称是否存在
         public int AuthRadiusConfig(string profile)
         {
-            sqlstr = "";
             sqlstr = "select * from RadiusConfig where ProfileName=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@ProfileName", profile) });
             return ds.Tables[0].Rows.Count;
@@ -482,7 +445,6 @@ namespace AccessDAL
         /// <returns>影响行数</returns>
         public int InsertRadiusConfig(string profile, string portnumber, string nassecurity)
         {
-            sqlstr = "";
             sqlstr = " insert into RadiusConfig (ProfileName,PortNumber,NASSecurity) values (?, ?, ?)";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@ProfileName", profile), Param("@PortNumber", portnumber), Param("@NASSecurity", nassecurity) });
             return ds;
@@ -497,7 +459,6 @@ namespace AccessDAL
 		//验证UserID和CardID是否存在
 		public DataSet AuthUserCard(string employeeid,string cardid)
 		{
-            sqlstr = "";
             sqlstr = "select top 1 * from UserCardAuth where EmployeeID=? and CardID=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@EmployeeID", employeeid), Param("@CardID", cardid) });
 			return ds; 
@@ -506,7 +467,6 @@ namespace AccessDAL
 		//验证UserID是否存在
 		public int AuthUserCard(string userid)
 		{
-            sqlstr = "";
             sqlstr = "select top 1 * from UserCardAuth where EmployeeID=?";
 			DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString,sqlstr, new OleDbParameter[] { Param("@EmployeeID", userid) });
             return ds.Tables[0].Rows.Count; //返回记录数量
@@ -518,7 +478,6 @@ namespace AccessDAL
         /// </summary>
 		public int UpdateUserEnterStatus(string employeeid,string cardid,Int16 entranceflag)
 		{
-            sqlstr = "";
             sqlstr = "Update UserCardAuth set EntranceFlag='" + entranceflag + "',LastModifiedDate='" + System.DateTime.Now.ToString() + "' where  EmployeeID=? and CardID=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@EmployeeID", employeeid), Param("@CardID", cardid) });
 			return ds;
@@ -527,7 +486,6 @@ namespace AccessDAL
 		//更新认证状态
         public int UpdateUserAuthStatus(string employeeid, string authflag)
 		{
-            sqlstr = "";
             sqlstr = "Update UserCardAuth set AuthFlag=" + SqlNumber(authflag) + ",LastModifiedDate='" + System.DateTime.Now.ToString() + "' where  EmployeeID=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@EmployeeID", employeeid) });
 			return ds;
@@ -540,7 +498,6 @@ namespace AccessDAL
         /// </summary>
         public int DeleteUser(string userid)
         {
-            sqlstr = "";
             sqlstr = "delete from CardReader_User where [EmployeeID]=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@EmployeeID", userid) });
             return ds;
@@ -552,7 +509,6 @@ namespace AccessDAL
         /// </summary>
         public int DeleteUserCardAuth(string userid)
         {
-            sqlstr = "";
             sqlstr = "delete from [UserCardAuth] where [EmployeeID]=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@EmployeeID", userid) });
             return ds;
@@ -563,7 +519,6 @@ namespace AccessDAL
         /// </summary>
 		public int DeleteEnterLog(string userid)
 		{
-            sqlstr = "";
             sqlstr = " delete from EnterLog";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr);
 			return ds;
@@ -571,14 +526,12 @@ namespace AccessDAL
 		}
         public DataSet SelectEnterLog()
         {
-            sqlstr = "";
             sqlstr = "select top 1 * from EnterLog";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr);
             return ds;
         }
         public DataSet SelectAuthLog()
         {
-            sqlstr = "";
             sqlstr = "select top 1 * from AuthLog";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr);
             return ds;
@@ -586,7 +539,6 @@ namespace AccessDAL
 
         public int DeleteAuthLog()
         {
-            sqlstr = "";
             sqlstr = " delete from AuthLog";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr);
             return ds;
@@ -594,7 +546,6 @@ namespace AccessDAL
 
         public DataSet SelectCardreader_syslog()	
         {
-            sqlstr = "";
             sqlstr = "select top 1 * from cardreader_syslog";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr);
             return ds;
@@ -604,7 +555,6 @@ namespace AccessDAL
         /// </summary>
 		public int DeleteSysLog()
 		{
-            sqlstr = "";
             sqlstr = " delete from cardreader_syslog";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr);
 			return ds;
@@ -616,7 +566,6 @@ namespace AccessDAL
         /// </summary>
         public int DeleteAdmin(string account)
         {
-            sqlstr = "";
             sqlstr = " delete from cardreader_admin where Account=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
             return ds;
@@ -633,7 +582,6 @@ namespace AccessDAL
         /// <returns>用户信息</returns>
 		public DataSet SelectUser(string userid,string cardid)
 		{
-            sqlstr = "";
             sqlstr = "SELECT b.FirstName,b.LastName,b.Department,b.IPAddress,b.MACAddress,b.VLANAssignment,b.TunnelType,b.TunnelMediumType,b.TunnelPrivateID,b.UserLevel,b.IngressBandWidth,b.EgressBandWidth,b.Priority8021,b.VLANname,b.VLANid,b.ACLprofile,b.ACLrule,a.EmployeeID,a.CardID,a.AuthFlag,a.LastAuthDate,a.EntranceFlag,a.LastModifiedDate from CardReader_User as b left join UserCardAuth as a on a.EmployeeID = b.EmployeeID where a.EmployeeID=? and a.CardID = ?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@EmployeeID", userid), Param("@CardID", cardid) });
 			return ds;
@@ -647,7 +595,6 @@ namespace AccessDAL
         /// <returns>所有用户信息</returns>
 		public DataSet SearchAllUsers(string keyword,string sortExpression)
 		{
-            sqlstr = "";
             sqlstr = "SELECT b.ID, b.FullName,a.EmployeeID,a.CardID,a.AuthFlag,a.LastAuthDate,a.EntranceFlag,a.LastModifiedDate,b.Groupid,c.GroupName,b.Department from UserCardAuth as a, CardReader_User as b,[usergroup] as c where a.EmployeeID = b.EmployeeID and b.[Groupid]=c.[groupid] and (b.FullName like ? or a.CardID like ? or a.EmployeeID like ? or c.GroupName like ?) order by " + SqlSort(sortExpression) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@CardID", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@GroupName", Like(keyword)) });
 			return ds;
@@ -658,7 +605,6 @@ namespace AccessDAL
         /// <returns>所有系统日志信息</returns>
         public DataSet SearchAllSysLog(string keyword, string sortExpression)
         {
-            sqlstr = "";
             sqlstr = "SELECT [AdminAccount],[Type],[Content],[LogDate] from [cardreader_syslog] where [Type] like ? or [Content] like ? or [AdminAccount] like ? order by " + SqlSort(sortExpression) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Type", Like(keyword.ToString().Trim())), Param("@Content", Like(keyword.ToString().Trim())), Param("@AdminAccount", Like(keyword.ToString().Trim())) });
             return ds;
@@ -670,7 +616,6 @@ namespace AccessDAL
 		/// <returns>所有用户日志信息</returns>
 		public DataSet SearchAllUserLog(string keyword, string sortExpression)
 		{
-            sqlstr = "";
             sqlstr = "select a.FullName,a.EmployeeID,a.Department,b.CardID,a.IPAddress,a.MACAddress,a.VLANAssignment,b.StatusFlag as AuthFlag,b.LogDate as AuthDate,c.StatusFlag as EntranceFlag,c.LogDate as EnterDate,b.LogDate,b.[Content] from [CardReader_User] as a, [AuthLog] as b,[EnterLog] as c where a.EmployeeID=b.EmployeeID and a.EmployeeID=c.EmployeeID and b.EmployeeID=c.EmployeeID and (FullName like ? or  a.EmployeeID like ? or  b.CardID like ?) Order by " + SqlSort(sortExpression) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@CardID", Like(keyword)) });
 			return ds;
@@ -683,7 +628,6 @@ namespace AccessDAL
 		/// </summary>
 		public DataSet SearchAllEnterLog(string keyword,string sortExpression)
 		{
-           sqlstr = "";
            sqlstr = "select a.FullName,a.EmployeeID,b.CardID,b.StatusFlag as EntranceFlag,b.LogDate as EnterDate,b.LogDate,b.[Content] from [CardReader_User] as a, [EnterLog] as b where a.EmployeeID=b.EmployeeID and (FullName like ? or  a.EmployeeID like ? or  b.CardID like ?) Order by " + SqlSort(sortExpression) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@CardID", Like(keyword)) });
 			return ds;
@@ -695,7 +639,6 @@ namespace AccessDAL
 		/// </summary>
 		public DataSet SearchAllAuthLog(string keyword,string sortExpression)
 		{
-            sqlstr = "";
             sqlstr = "select a.FullName,a.EmployeeID,a.Department,b.CardID,a.LastModifiedDate,b.StatusFlag,b.LogDate,b.[Content] from [CardReader_User] as a, [AuthLog] as b where a.EmployeeID=b.EmployeeID and (FullName like ? or  a.EmployeeID like ? or  b.CardID like ? or a.Department like ? or b.[Content] like ?) Order by " + SqlSort(sortExpression) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@CardID", Like(keyword)), Param("@Department", Like(keyword)), Param("@Content", Like(keyword)) });
 		return ds;
@@ -708,7 +651,6 @@ namespace AccessDAL
 		/// </summary>
 		public DataSet SearchAllAuthenticatedUsers(string keyword,string sortExpression)
 		{
-            sqlstr = "";
             sqlstr = "SELECT b.FullName,a.EmployeeID,a.CardID,a.AuthFlag,a.LastAuthDate,a.EntranceFlag,a.LastModifiedDate,b.Groupid,c.GroupName from [UserCardAuth] as a, [CardReader_User] as b,[usergroup] as c where a.[EmployeeID] = b.[EmployeeID] and b.[Groupid]=c.[groupid] and a.[AuthFlag] = 1 and (b.FullName like ? or a.CardID like ? or a.EmployeeID like ? or c.GroupName like ?) order by " + SqlSort(sortExpression) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@FullName", Like(keyword)), Param("@CardID", Like(keyword)), Param("@EmployeeID", Like(keyword)), Param("@GroupName", Like(keyword)) });
 		return ds;
@@ -720,7 +662,6 @@ namespace AccessDAL
 		/// </summary>
 		public DataSet SelectAllAdmin(string sortExpression)
 		{
-            sqlstr = "";
             sqlstr = "SELECT * from cardreader_admin where [Type]=1 order by " + SqlSort(sortExpression) + "";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr);
 		return ds;
@@ -732,7 +673,6 @@ namespace AccessDAL
 		/// </summary>
 		public DataSet SelectAdminType(string account)
 		{
-            sqlstr = "";
             sqlstr = "select iif(Type=0,1,iif(Type=1,0)) from cardreader_admin where Account=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
             return ds;
@@ -745,7 +685,6 @@ namespace AccessDAL
 		//插入安全日志
 		public void InsertSysLog(string account,Int16 type,string content,string viewtype)
 		{
-            sqlstr = "";
             sqlstr = "insert into cardreader_syslog ([AdminAccount],[Type],[Content],[LogDate],[ViewType]) values (?," + type.ToString() + ",?,'" + System.DateTime.Now.ToString() + "'," + SqlNumber(viewtype) + ")";
             AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@AdminAccount", account), Param("@Content", content) });
 		}
@@ -757,7 +696,6 @@ namespace AccessDAL
 		//编辑管理员
 		public int UpdateAdmin(string oldAccount,string newAccount,Int16 type)
 		{
-            sqlstr = "";
             sqlstr = "update cardreader_admin set [Account]=?, [Type] = " + type + ", [LastModifiedDate]='" + System.DateTime.Now.ToString() + "' where [Account]=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@NewAccount", newAccount), Param("@OldAccount", oldAccount) });
 			return ds;
@@ -770,7 +708,6 @@ namespace AccessDAL
 		//编辑管理员
 		public int UpdateAdminType(string oldAccount,string type)
 		{
-            sqlstr = "";
             sqlstr = "update cardreader_admin set [Type] = " + SqlNumber(type) + ", [LastModifiedDate]='" + System.DateTime.Now.ToString() + "' where [Account]=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", oldAccount) });
 			return ds;
@@ -784,7 +721,6 @@ namespace AccessDAL
 		//创建管理员
 		public void NewAdmin(string account,string password,Int16 type)
 		{
-            sqlstr = "";
             sqlstr = "insert into cardreader_admin ([Account],[Password],[Type],[LastModifiedDate]) values(?,?," + type.ToString() + ",'" + System.DateTime.Now.ToString() + "')";
             AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account), Param("@Password", password) });
 		}
@@ -793,7 +729,6 @@ namespace AccessDAL
 		/// </summary>
         public int GetAdminID(string account)
         {
-            sqlstr = "";
             sqlstr = "select ID from cardreader_admin where [Account]=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -811,7 +746,6 @@ namespace AccessDAL
         /// </summary>
         public int AuthCard(string cardid)
         {
-            sqlstr = "";
             sqlstr = "select count(*) from Card where CardID=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@CardID", cardid) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -823,7 +757,6 @@ namespace AccessDAL
         /// </summary>
         public void InsertCard(string cardid)
         {
-            sqlstr = "";
             sqlstr = "insert into Card (CardID,LastModifiedDate) values(?,'" + System.DateTime.Now.ToString() + "')";
             AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@CardID", cardid) });
         }
@@ -833,7 +766,6 @@ namespace AccessDAL
         /// </summary>
         public void UpdateUserCardAuth(string cardid, string userid)
         {
-            sqlstr = "";
             sqlstr = "update UserCardAuth set CardID=? where EmployeeID=?";
             AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@CardID", cardid), Param("@EmployeeID", userid) });
         }
@@ -844,7 +776,6 @@ namespace AccessDAL
         /// </summary>
         public void InsertUserCardAuth(string cardid, string userid)
         {
-            sqlstr = "";
             sqlstr = "insert into UserCardAuth (EmployeeID,CardID) values (?,?)";
             AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@EmployeeID", userid), Param("@CardID", cardid) });
         }
@@ -855,7 +786,6 @@ namespace AccessDAL
         /// <returns></returns>
         public int IsEmployeeExist(string olduserid, string userid)
         {
-            sqlstr = "";
             sqlstr = "select count(*) from CardReader_User where EmployeeID=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@EmployeeID", userid) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -867,7 +797,6 @@ namespace AccessDAL
         /// </summary>
         public int AuthenticateAccount(string account, string password)
         {
-            sqlstr = "";
             sqlstr = "select count(*) from cardreader_admin where [Account]=? and [Password]=?";
             DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account), Param("@Password", password) });
             return int.Parse(ds.Tables[0].Rows[0][0].ToString());
@@ -882,7 +811,6 @@ namespace AccessDAL
         {
             string fullname = firstname + " " + lastname;
 		
-            sqlstr = "";
             sqlstr = "insert into CardReader_User(EmployeeID, FirstName, LastName, Department, [Password], CardID, IPAddress,MACAddress, VLANAssignment, LastModifiedDate, FullName,Groupid , TunnelType, TunnelMediumType, TunnelPrivateID, UserLevel, IngressBandWidth, EgressBandWidth, Priority8021, VLANname, VLANid,ACLprofile, ACLrule) values(?,?,?,?,?,?,?,?,?,?,?," + SqlNumber(groupid) + "," + SqlNumber(tunneltype) + "," + SqlNumber(tunnelmediumtype) + ",?," + SqlNumber(userlevel) + "," + SqlNumber(ingressbandwidth) + "," + SqlNumber(egressbandwidth) + "," + SqlNumber(priority8021) + ",?,?,?,?)";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] {
                 Param("@EmployeeID", userid), Param("@FirstName", firstname), Param("@LastName", lastname), Param("@Department", department),
@@ -913,7 +841,6 @@ namespace AccessDAL
         public int EditUser(string olduserid, string userid, string firstname, string lastname, string department, string cardid, string ipaddress, string macaddress, string vlanassignment, string lastmodifieddate, string groupid,string tunneltype,string tunnelmediumtype,string tunnelprivateid,string userlevel,string ingressbandwidth,string egressbandwidth,string priority8021,string vlanname,string vlanid,string aclprofile,string aclrule)
         {
             string fullname = firstname + " " + lastname;
-            sqlstr = "";
             sqlstr = "update CardReader_User set EmployeeID=?,FirstName=?,LastName=?,Department=?,CardID=?,IPAddress=?,MACAddress=?,VLANAssignment=?,LastModifiedDate=?,FullName=?,Groupid=" + SqlNumber(groupid) + ",TunnelType=" + SqlNumber(tunneltype) + ",TunnelMediumType=" + SqlNumber(tunnelmediumtype) + ",TunnelPrivateID=?,UserLevel=" + SqlNumber(userlevel) + ",IngressBandWidth=" + SqlNumber(ingressbandwidth) + ",EgressBandWidth=" + SqlNumber(egressbandwidth) + ",Priority8021=" + SqlNumber(priority8021) + ",VLANname=?,VLANid=?,ACLprofile=?,ACLrule=? where EmployeeID=?";
             int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] {
                 Param("@EmployeeID", userid), Param("@FirstName", firstname), Param("@LastName", lastname), Param("@Department", department),
