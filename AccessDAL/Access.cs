@@ -18,7 +18,7 @@ namespace AccessDAL
 
         private static OleDbParameter Param(string name, string value)
         {
-            return new OleDbParameter(name, (object)value ?? string.Empty);
+            return new OleDbParameter(name, value ?? string.Empty);
         }
 
         private static string Like(string keyword)
@@ -606,7 +606,7 @@ namespace AccessDAL
         public DataSet SearchAllSysLog(string keyword, string sortExpression)
         {
             sqlstr = "SELECT [AdminAccount],[Type],[Content],[LogDate] from [cardreader_syslog] where [Type] like ? or [Content] like ? or [AdminAccount] like ? order by " + SqlSort(sortExpression) + "";
-            DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Type", Like(keyword.ToString().Trim())), Param("@Content", Like(keyword.ToString().Trim())), Param("@AdminAccount", Like(keyword.ToString().Trim())) });
+            DataSet ds = AccessHelper.ExecuteDataSet(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Type", Like(keyword.Trim())), Param("@Content", Like(keyword.Trim())), Param("@AdminAccount", Like(keyword.Trim())) });
             return ds;
         }
 
