@@ -404,13 +404,13 @@ namespace AccessDAL
         ///activeFlag = 0 停用
         ///activeFlag = 1 激活
         /// </summary>
-        /// <param name="accout"></param>
+        /// <param name="account"></param>
         /// <param name="activeFlag"></param>
         /// <returns></returns>
-        public int ActivateAdmin(string accout, Int16 activeFlag)
+        public int ActivateAdmin(string account, Int16 activeFlag)
         {
             sqlstr = "update cardreader_admin set [ActiveFlag]='" + activeFlag + "',[FailedLoginCount]=0,[LastModifiedDate]='" + System.DateTime.Now.ToString() + "' where [Account]=?";
-            int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", accout) });
+            int ds = AccessHelper.ExecuteNonQuery(AccessHelper.SqlString, sqlstr, new OleDbParameter[] { Param("@Account", account) });
             return ds;
         }
 

@@ -42,7 +42,7 @@ namespace IDAL
         int AuthAdmin(string account);
         int AuthUser(string userid);
         int UpdateUserPwd(string userid,  string newPassword);
-        int ActivateAdmin(string accout, Int16 activeFlag);
+        int ActivateAdmin(string account, Int16 activeFlag);
         int UpdateRadiusConfig(string profile, string portnumber, string nassecurity);
         int AuthRadiusConfig(string profile);
         int InsertRadiusConfig(string profile, string portnumber, string nassecurity);
