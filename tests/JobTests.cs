@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// One test a job of ../shared/JOBS.md, each through DateAccess.CreateDataAccessFactory().
+    /// One test for each area of the back end, each through DateAccess.CreateDataAccessFactory().
     /// </summary>
     public class JobTests : FreshDatabase
     {
